@@ -110,6 +110,15 @@ namespace ServoSelection
         #endregion
     }
 
+    //所属公司，Global.g_nCompanyType 的取值
+    public enum INIT_COMPANY
+    {
+        ZALTENIX = 0,
+        RENNETIA = 1,
+        JALVONOR = 2,
+        HONEYWELL = 3
+    }
+
     #region 各个类的定义
 
       //搜索时的type

@@ -2309,7 +2309,7 @@ namespace ServoSelection
             }
             if (c100)
             {
-                ResistorForm2 resistorForm = new ResistorForm2();
+                ResistorForm resistorForm = new ResistorForm();
                 resistorForm.SetData(curItem.invname, Global.ResistorList[selectIndex]);
                 resistorForm.ShowDialog();
             }

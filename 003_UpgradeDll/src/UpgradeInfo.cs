@@ -62,9 +62,9 @@ namespace UpgradeDll
         /**
 	 * 下载文件
 	 */
-        public static bool DownloadFile(String strUrl, String strFileName)
+        public static bool DownloadFile(String strUrl, String strFileName, bool bShowProgress = true)
         {
-            byte[] aBufs = HttpsRequest.DownloadFile(strUrl);
+            byte[] aBufs = HttpsRequest.DownloadFile(strUrl, bShowProgress);
             if (aBufs == null || aBufs.Length <= 0) return false;
             if (File.Exists(strFileName))
             {

@@ -110,6 +110,16 @@ namespace ServoSelection.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
         /// </summary>
+        internal static System.Drawing.Icon Programmer_JALVONOR {
+            get {
+                object obj = ResourceManager.GetObject("Programmer_JALVONOR", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
         internal static System.Drawing.Icon Programmer_MSG {
             get {
                 object obj = ResourceManager.GetObject("Programmer_MSG", resourceCulture);
