@@ -1342,7 +1342,7 @@ namespace ServoSelection
         void UpgradeSoft()
         {
             string fileName = AppDomain.CurrentDomain.BaseDirectory;
-            fileName += "Upgrade\\UpgradeSoft.exe";
+            fileName = Path.Combine(fileName, "Upgrade", "UpgradeSoft.exe");
             if (File.Exists(fileName) == false) { return; }
 
             UpgradeInfo updata = UpgradeFun.GetLastVersion(Language.serverUrl, "ServoSelection");

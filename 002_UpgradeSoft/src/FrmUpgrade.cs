@@ -109,7 +109,7 @@ namespace UpgradeSoft
 
             //获取当前路径
             m_strCurPath = System.AppDomain.CurrentDomain.BaseDirectory;
-            this.m_strParentPath = Directory.GetParent(this.m_strCurPath.TrimEnd('\\')).FullName;
+            this.m_strParentPath = Directory.GetParent(this.m_strCurPath.TrimEnd('\\', '/')).FullName;
 
 
             string strFullPath = m_strParentPath + "\\" + m_strExeName + ".exe";
@@ -201,7 +201,7 @@ namespace UpgradeSoft
             Process[] ps = Process.GetProcesses();
             foreach (Process p in ps)
             {
-                if (String.Compare(p.ProcessName.Trim(), m_strExeName, true) == 0)
+                if (Program.IsProgram(p, m_strExeName))
                 {
                     p.Kill();
                 }

@@ -15,13 +15,29 @@ namespace UpgradeSoft
         public static extern void SwitchToThisWindow(IntPtr hWnd, bool fAltTab);
 
 
+        /**
+         * 进程是否为指定程序。Mono 下程序以 "mono X.exe" 运行，其他进程的名字是运行时的名字，
+         * 所以再看命令行中的程序名
+         */
+        public static bool IsProgram(System.Diagnostics.Process p, string strName)
+        {
+            if (String.Compare(p.ProcessName.Trim(), strName, true) == 0) return true;
+            string strCmdLine = "/proc/" + p.Id + "/cmdline";
+            if (!p.ProcessName.StartsWith("mono") || !System.IO.File.Exists(strCmdLine)) return false;
+            foreach (string strArg in System.IO.File.ReadAllText(strCmdLine).Split('\0'))
+            {
+                if (String.Compare(System.IO.Path.GetFileNameWithoutExtension(strArg), strName, true) == 0) return true;
+            }
+            return false;
+        }
+
         [STAThread]
         static void Main(string[] args)
         {
             // 获取当前进程
             System.Diagnostics.Process current = System.Diagnostics.Process.GetCurrentProcess();
             // 获取本机的当前软件的进程数组。 
-            System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName(current.ProcessName);
+            System.Diagnostics.Process[] processes = Array.FindAll(System.Diagnostics.Process.GetProcesses(), p => IsProgram(p, current.ProcessName));
             if (processes.Length > 1)
             {
                 foreach (System.Diagnostics.Process p in processes)
