@@ -582,7 +582,12 @@ namespace ServoSelection
                     string downFile = GetDrawingName(motor, ".pdf");
                     if (File.Exists(downFile))
                     {
-                        System.Diagnostics.Process.Start(downFile);
+                        // Mono does not hand a document to the desktop's opener by itself: on Unix
+                        // xdg-open is started with the file's platform path.
+                        if (Environment.OSVersion.Platform == PlatformID.Unix)
+                            System.Diagnostics.Process.Start("xdg-open", "\"" + downFile.Replace('\\', '/') + "\"");
+                        else
+                            System.Diagnostics.Process.Start(downFile);
                     }
                     else
                     {
