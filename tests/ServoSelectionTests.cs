@@ -156,7 +156,7 @@ namespace ServoSelection.Tests
             Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
             Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(Repo.File("stubs/xdg-open")) + ":" + Environment.GetEnvironmentVariable("PATH"));
             click();
-            for (int i = 0; i < 50 && !File.Exists(log); i++) Thread.Sleep(100);
+            for (int i = 0; i < 50 && !(File.Exists(log) && File.ReadAllText(log).EndsWith("\n")); i++) Thread.Sleep(100);
             return File.Exists(log) ? File.ReadAllText(log).Trim() : null;
         }
 

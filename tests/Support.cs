@@ -86,6 +86,7 @@ namespace ServoSelection.Tests
             timer.Start();
             try { step(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (error != null) throw new Exception("while a form was open", error);
             return this;
         }
 
@@ -97,7 +98,7 @@ namespace ServoSelection.Tests
                 string type = form.GetType().Name;
                 if (type != "MessageBoxForm" && FindOwner(form) == null)
                 {
-                    if (Other != null && !seen.Contains(form)) { seen.Add(form); Form f = form; form.BeginInvoke((MethodInvoker)delegate { Other(f); }); }
+                    if (Other != null && !seen.Contains(form)) { seen.Add(form); Form f = form; form.BeginInvoke((MethodInvoker)delegate { Work(f); }); }
                     continue;
                 }
                 if (type == "MessageBoxForm")
@@ -118,6 +119,15 @@ namespace ServoSelection.Tests
                     form.DialogResult = Path == null ? DialogResult.Cancel : DialogResult.OK;
                 }
             }
+        }
+
+        Exception error;
+
+        // A failure while working a form closes it and fails the step, instead of leaving it open.
+        void Work(Form form)
+        {
+            try { Other(form); }
+            catch (Exception e) { error = error ?? e; form.Close(); }
         }
 
         static string FindString(object o, string name)
