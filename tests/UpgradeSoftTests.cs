@@ -41,7 +41,6 @@ namespace ServoSelection.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(dest));
                 File.Copy(file, dest);
             }
-            File.Delete(Path.Combine(target, "config.xml"));
             return target;
         }
 
