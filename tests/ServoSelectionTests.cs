@@ -154,7 +154,9 @@ namespace ServoSelection.Tests
         {
             string log = Path.Combine(Temp.Dir("open"), "xdg-open.log");
             Environment.SetEnvironmentVariable("XDG_OPEN_LOG", log);
-            Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(Repo.File("stubs/xdg-open")) + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string stubs = Path.GetDirectoryName(Repo.File("stubs/xdg-open"));
+            if (!Environment.GetEnvironmentVariable("PATH").StartsWith(stubs + ":"))
+                Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
             click();
             for (int i = 0; i < 50 && !(File.Exists(log) && File.ReadAllText(log).EndsWith("\n")); i++) Thread.Sleep(100);
             return File.Exists(log) ? File.ReadAllText(log).Trim() : null;
