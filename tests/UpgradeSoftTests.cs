@@ -154,6 +154,15 @@ namespace ServoSelection.Tests
         }
 
         [Fact]
+        public void AProcessThatEndsWhileItIsLookedAtIsNotTheProgram()
+        {
+            Process child = Process.Start(new ProcessStartInfo("sleep", "0.2") { UseShellExecute = false });
+            Process listed = Process.GetProcessById(child.Id);
+            child.WaitForExit();
+            Assert.False((bool)Priv.Call(typeof(FrmUpgrade).Assembly.GetType("UpgradeSoft.Program"), "IsProgram", listed, "ServoSelection"));
+        }
+
+        [Fact]
         public void DownloadAndUnzipFailuresShowTheirMessages()
         {
             Publish("1.2.9", "missing.zip");

@@ -17,18 +17,29 @@ namespace UpgradeSoft
 
         /**
          * 进程是否为指定程序。Mono 下程序以 "mono X.exe" 运行，其他进程的名字是运行时的名字，
-         * 所以再看命令行中的程序名
+         * 所以再看命令行中的程序名。查看时已结束的进程不是指定程序
          */
         public static bool IsProgram(System.Diagnostics.Process p, string strName)
         {
-            if (String.Compare(p.ProcessName.Trim(), strName, true) == 0) return true;
-            string strCmdLine = "/proc/" + p.Id + "/cmdline";
-            if (!p.ProcessName.StartsWith("mono") || !System.IO.File.Exists(strCmdLine)) return false;
-            foreach (string strArg in System.IO.File.ReadAllText(strCmdLine).Split('\0'))
+            try
             {
-                if (String.Compare(System.IO.Path.GetFileNameWithoutExtension(strArg), strName, true) == 0) return true;
+                if (String.Compare(p.ProcessName.Trim(), strName, true) == 0) return true;
+                string strCmdLine = "/proc/" + p.Id + "/cmdline";
+                if (!p.ProcessName.StartsWith("mono") || !System.IO.File.Exists(strCmdLine)) return false;
+                foreach (string strArg in System.IO.File.ReadAllText(strCmdLine).Split('\0'))
+                {
+                    if (String.Compare(System.IO.Path.GetFileNameWithoutExtension(strArg), strName, true) == 0) return true;
+                }
+                return false;
             }
-            return false;
+            catch (InvalidOperationException)   // 进程已结束
+            {
+                return false;
+            }
+            catch (System.IO.IOException)       // 进程已结束，命令行文件已不在
+            {
+                return false;
+            }
         }
 
         [STAThread]
