@@ -18,7 +18,7 @@ namespace ServoSelection.Tests
     public class UpgradeSoftRun : MarshalByRefObject
     {
         public static readonly System.Collections.Generic.List<AppDomain> Domains = new System.Collections.Generic.List<AppDomain>();
-        static readonly Type Program = typeof(FrmUpgrade).Assembly.GetType("UpgradeSoft.Program");
+        internal static readonly Type Program = typeof(FrmUpgrade).Assembly.GetType("UpgradeSoft.Program");
         FrmUpgrade form;
 
         public static UpgradeSoftRun Start(string appFolder, string serverUrl)
@@ -159,7 +159,7 @@ namespace ServoSelection.Tests
             Process child = Process.Start(new ProcessStartInfo("sleep", "0.2") { UseShellExecute = false });
             Process listed = Process.GetProcessById(child.Id);
             child.WaitForExit();
-            Assert.False((bool)Priv.Call(typeof(FrmUpgrade).Assembly.GetType("UpgradeSoft.Program"), "IsProgram", listed, "ServoSelection"));
+            Assert.False((bool)Priv.Call(UpgradeSoftRun.Program, "IsProgram", listed, "ServoSelection"));
         }
 
         [Fact]
