@@ -163,6 +163,32 @@ namespace ServoSelection.Tests
         }
 
         [Fact]
+        public void ASecondStartEndsQuietlyAndLeavesTheFirstRunning()
+        {
+            // The first start asks the update server when its window loads, after its own check.
+            System.Net.Sockets.TcpListener server = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            server.Start();
+            string config = Path.Combine(app, "Upgrade", "UpgradeSoft.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1:8765", "127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port));
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(app, "Upgrade", "UpgradeSoft.exe") + "\"") { UseShellExecute = false };
+            Process first = Process.Start(start);
+            try
+            {
+                for (int i = 0; i < 300 && !server.Pending(); i++) System.Threading.Thread.Sleep(100);
+                Assert.True(server.Pending());
+                Process second = Process.Start(start);
+                Assert.True(second.WaitForExit(30000));
+                Assert.Equal(0, second.ExitCode);
+                Assert.False(first.HasExited);
+            }
+            finally
+            {
+                first.Kill();
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void DownloadAndUnzipFailuresShowTheirMessages()
         {
             Publish("1.2.9", "missing.zip");

@@ -55,7 +55,13 @@ namespace UpgradeSoft
                 {
                     if (p.Id != current.Id)
                     {
-                        SwitchToThisWindow(p.MainWindowHandle, true);
+                        try
+                        {
+                            SwitchToThisWindow(p.MainWindowHandle, true);
+                        }
+                        catch (TypeLoadException)   // 无 User32（如 Mono 下）时不能切换窗口，照样退出
+                        {
+                        }
                         break;
                     }
                 }
