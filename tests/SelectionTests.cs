@@ -59,11 +59,14 @@ namespace ServoSelection.Tests
                         Find(f, "MotorNum").Text = "2";
                         Find(f, "MotorNote").Text = "axis X";
                         Find(f, "PowerNum").Text = "3";
+                        // Pasted text passes by the key filter: other text keeps the count, too many digits cap it.
+                        Find(f, "MotorNum").Text = "two";
+                        Find(f, "EncoderNum").Text = "12345678901";
                     });
                     Assert.Equal(new[] { "SD700-2R8A-EA", "CP250-0300-S4G1A", "EN04-0300-AA", "", "E:EtherCAT总线", "2.8A", "2.8", "该电机不带刹车，无需刹车电缆。", "选型1" }, shown);
                     Assert.Equal(new[] { "OPT-BAT-01", "OPT-FLG-01", "ECT-RJ45-0300" }, accessories);
                     selectionitem added = Global.ResultList.Single();
-                    Assert.Equal(new object[] { "选型1", 2, "axis X", 1, 3, 1, 0, 3 }, new object[] { added.selctionname, added.motornum, added.motornote, added.invnum, added.powernum, added.encodernum, added.breaknum, added.otherlist.Count });
+                    Assert.Equal(new object[] { "选型1", 2, "axis X", 1, 3, 999999, 0, 3 }, new object[] { added.selctionname, added.motornum, added.motornote, added.invnum, added.powernum, added.encodernum, added.breaknum, added.otherlist.Count });
                     Assert.Equal(new[] { "添加成功！" }, d.Messages);
                     Assert.Equal(new[] { "该电机没有匹配的驱动器！" }, Dialogs.Run(() => s.CellClick("SM130-D200-15-BK0", 14)).Messages);
                 }
@@ -103,6 +106,12 @@ namespace ServoSelection.Tests
                     Assert.Equal(new[] { "SD910-2R8A-EA", "CP250-0500-S4G1A", "EN06-0300-DA", "" }, steps[7]);
                     Assert.Equal(new[] { "所选线径不是标准线径，是否继续？", "各电缆的长度或材质不一致，是否继续？", "添加成功！" }, d.Messages);
                     Assert.Equal("EN06-0300-DA", Global.ResultList.Single().encodername);
+
+                    // A power list shorter than the drive list takes its first entry; the encoder
+                    // list still takes the entry at the drive's position.
+                    Global.InverterList.Single(i => i.motor == "SM80-D075-30-AK1").encoder = "EN04-0500-AA;EN06-0500-DA";
+                    Select(s, "SM80-D075-30-AK1", f => { Pick(f, "cbInvName", "SD910"); steps.Add(Codes(f)); });
+                    Assert.Equal(new[] { "SD910-5R5A-EA", "CP250-0500-S4G1A", "EN06-0500-DA", "CB-0500-1A" }, steps[8]);
                 }
             });
         }
@@ -274,6 +283,13 @@ namespace ServoSelection.Tests
                     rows = Export(s, new Dialogs());
                     Assert.Equal(new[] { "类别", "型号", "数量", "单位", "备注", "单价(美元)", "总价(美元)" }, rows[1]);
                     Assert.DoesNotContain(rows, r => r.SequenceEqual(new[] { "选型汇总" }));
+
+                    // Selections of one part row each, and a combined table of one row.
+                    Global.ResultList.Clear();
+                    Global.ResultList.Add(new selectionitem { selctionname = "D", motorname = "SM60-D040-30-AK0", invnum = 0, powernum = 0, encodernum = 0, breaknum = 0 });
+                    Global.ResultList.Add(new selectionitem { selctionname = "E", motorname = "SM60-D040-30-AK0", invnum = 0, powernum = 0, encodernum = 0, breaknum = 0 });
+                    rows = Export(s, new Dialogs());
+                    Assert.Equal(new[] { "电机", "SM60-D040-30-AK0", "2", "台" }, rows.Last(r => r.Length > 0));
                 }
             });
         }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -227,15 +229,42 @@ namespace ServoSelection.Tests
                     Assert.Equal("带刹车", s.Combo("BrakeCombo").Text);
                     Assert.Equal(new[] { "SM80-D075-30-AK1" }, s.Motors);
                     Assert.Equal(3, Global.ResultList.Single().motornum);
+                    // A save that fails is reported, and New and Exit then keep the project.
+                    Priv.Set(s.Form, "OpenFile", Path.Combine(file, "no", "p.sdat"));
+                    Global.hasModify = true;
+                    d.During(() => s.Click("New_Click"), DialogResult.Yes);
+                    d.During(() => s.Form.Close(), DialogResult.Yes);
+                    Assert.Single(Global.ResultList);
+                    Assert.True(s.Form.Visible);
+                    // A file that holds another type is refused before an object of it is made.
+                    string other = Path.Combine(Temp.Dir("project"), "other.sdat");
+                    using (FileStream stream = File.Create(other))
+                    {
+                        for (int i = 0; i < 12; i++) new BinaryFormatter().Serialize(stream, 0);
+                        new BinaryFormatter().Serialize(stream, 1);
+                        new BinaryFormatter().Serialize(stream, new Foreign());
+                    }
+                    d.Path = other;
+                    d.During(() => s.Click("Open_Click"), DialogResult.No);
+                    Assert.False(Foreign.Made);
+                    d.Path = file;
                     Global.hasModify = true;
                     d.During(() => s.Click("New_Click"));
                     Assert.Empty(Global.ResultList);
                     Assert.Equal(0, s.Combo("TypeCombo").SelectedIndex);
                     Global.hasModify = true;
                     d.During(() => s.Form.Close());
-                    Assert.Equal(new[] { "保存成功！", "选型已修改，打开前是否保存？", "文件打开成功！", "选型已修改，新建前是否保存？", "选型已修改，退出前是否保存？" }, d.Messages);
+                    Assert.Equal(new[] { "保存成功！", "选型已修改，打开前是否保存？", "文件打开成功！", "选型已修改，新建前是否保存？", "保存失败！",
+                        "选型已修改，退出前是否保存？", "保存失败！", "选型已修改，打开前是否保存？", "文件打开失败！", "选型已修改，新建前是否保存？", "选型已修改，退出前是否保存？" }, d.Messages);
                 }
             });
+        }
+
+        [Serializable]
+        class Foreign : IDeserializationCallback
+        {
+            public static bool Made;
+            public void OnDeserialization(object sender) { Made = true; }
         }
 
         [Fact]

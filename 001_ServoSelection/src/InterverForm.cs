@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Globalization;
+using System.Linq;
 
 namespace ServoSelection
 {
@@ -1490,11 +1492,12 @@ namespace ServoSelection
                     aArray = m_strPowerName.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     if (aArray.Length > 0)
                     {
-                        if (selectIndex >= aArray.Length)
+                        int powerIndex = selectIndex;
+                        if (powerIndex >= aArray.Length)
                         {
-                            selectIndex = 0;
+                            powerIndex = 0;
                         }
-                        curItem.powername = aArray[selectIndex];
+                        curItem.powername = aArray[powerIndex];
                         LoadPowerPara();
                         // 电力电缆与编码器电缆保持一致
                         string strLen = GetLen(PowerLen.Text);
@@ -1518,6 +1521,13 @@ namespace ServoSelection
                             selectIndex = 0;
                         }
                         curItem.encodername = aArray[selectIndex];
+                        // 换成列表中的编码器电缆后，再与电力电缆保持一致
+                        if (curItem.powername != "" && PowerMaterial.Text != "")
+                        {
+                            LoadEncoderPara();
+                            PowerLen_Change(GetLen(PowerLen.Text));
+                            PowerMaterial_Change(PowerMaterial.Text.Substring(0, 1));
+                        }
                     }
                 }
             }
@@ -1722,8 +1732,9 @@ namespace ServoSelection
         }
 
         /// <summary>
-        /// Lets through only backspace (8) and the digits '0' to '9' (48 to 57), so Convert.ToInt32
-        /// in the TextChanged handlers sees digits when text is typed.
+        /// Lets through only backspace (8) and the digits '0' to '9' (48 to 57), so the TextChanged
+        /// handlers see digits when text is typed. Pasted text passes by this filter: ReadNum
+        /// reads it.
         /// </summary>
         private void NumKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
@@ -1734,6 +1745,20 @@ namespace ServoSelection
                     e.Handled = true;
                 }
             }
+        }
+
+        /// <summary>
+        /// Reads a typed or pasted count, digits only. A number too long for an int is capped at
+        /// maxNum; other text keeps oldNum.
+        /// </summary>
+        private int ReadNum(string strNum, int oldNum)
+        {
+            int num;
+            if (int.TryParse(strNum, NumberStyles.None, CultureInfo.InvariantCulture, out num))
+            {
+                return num;
+            }
+            return strNum.All(c => c >= '0' && c <= '9') ? maxNum : oldNum;
         }
 
         private void MotorNum_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -1754,7 +1779,7 @@ namespace ServoSelection
                 MotorNum.Text = "0";
                 return;
             }
-            int tempNum = Convert.ToInt32(MotorNum.Text);
+            int tempNum = ReadNum(MotorNum.Text, (int)MotorNumeric.Value);
             if (tempNum > maxNum)
             {
                 tempNum = maxNum;
@@ -1783,7 +1808,7 @@ namespace ServoSelection
                 InvNum.Text = "0";
                 return;
             }
-            int tempNum = Convert.ToInt32(InvNum.Text);
+            int tempNum = ReadNum(InvNum.Text, (int)InvNumeric.Value);
             if (tempNum > maxNum)
             {
                 tempNum = maxNum;
@@ -1919,7 +1944,7 @@ namespace ServoSelection
                 PowerNum.Text = "0";
                 return;
             }
-            int tempNum = Convert.ToInt32(PowerNum.Text);
+            int tempNum = ReadNum(PowerNum.Text, (int)PowerNumeric.Value);
             if (tempNum > maxNum)
             {
                 tempNum = maxNum;
@@ -1943,7 +1968,7 @@ namespace ServoSelection
                 EncoderNum.Text = "0";
                 return;
             }
-            int tempNum = Convert.ToInt32(EncoderNum.Text);
+            int tempNum = ReadNum(EncoderNum.Text, (int)EncoderNumeric.Value);
             if (tempNum > maxNum)
             {
                 tempNum = maxNum;
@@ -1972,7 +1997,7 @@ namespace ServoSelection
                 BreakNum.Text = "0";
                 return;
             }
-            int tempNum = Convert.ToInt32(BreakNum.Text);
+            int tempNum = ReadNum(BreakNum.Text, (int)BreakNumeric.Value);
             if (tempNum > maxNum)
             {
                 tempNum = maxNum;
@@ -2197,7 +2222,7 @@ namespace ServoSelection
                 {
                     valueS = "0";
                 }
-                int value = Convert.ToInt32(valueS);
+                int value = ReadNum(valueS, curItem.otherlist[row].num);
                 if (value > maxNum)
                 {
                     value = maxNum;
@@ -2312,12 +2337,14 @@ namespace ServoSelection
                 ResistorForm resistorForm = new ResistorForm();
                 resistorForm.SetData(curItem.invname, Global.ResistorList[selectIndex]);
                 resistorForm.ShowDialog();
+                resistorForm.Dispose();
             }
             else
             {
                 ResistorForm resistorForm = new ResistorForm();
                 resistorForm.SetData(curItem.invname, Global.ResistorList[selectIndex]);
                 resistorForm.ShowDialog();
+                resistorForm.Dispose();
             }
             
         }

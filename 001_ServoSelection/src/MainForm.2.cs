@@ -683,6 +683,7 @@ namespace ServoSelection
                 Language.GetString("TIPS_STR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     SaveFileProc(false);
+                    if (Global.hasModify) { return; }
                 }
             }
             NewProject();
@@ -690,9 +691,10 @@ namespace ServoSelection
 
         private void SaveFile(string fileName, bool showJalvonor)
         {
+		  Stream stream = null;
 		  try
 		  {
-            Stream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
+            stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
             BinaryFormatter binFormatter = new BinaryFormatter();
 
             int voltage = getItemId(VoltageCombo.Text, VoltageList);
@@ -734,8 +736,12 @@ namespace ServoSelection
 		  }
 		  catch(Exception)
 		  {
-			if (showJalvonor)
-				MessageBox.Show(Language.GetString("SAVE_FAILE"), "Error");
+			// 失败总要提示：新建、打开和退出据此不丢弃未保存的选型
+			MessageBox.Show(Language.GetString("SAVE_FAILE"), "Error");
+		  }
+		  finally
+		  {
+			if (stream != null) { stream.Close(); }
 		  }
         }
 
@@ -766,6 +772,7 @@ namespace ServoSelection
                     Language.GetString("TIPS_STR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     SaveFileProc(false);
+                    if (Global.hasModify) { return; }
                 }
             }
 
@@ -774,11 +781,13 @@ namespace ServoSelection
             dlg.Filter = "data(*.sdat)|*.sdat";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
+                Stream stream = null;
                 try
                 {
                     Global.ResultList.Clear();
-                    Stream stream = new FileStream(dlg.FileName, FileMode.Open);
+                    stream = new FileStream(dlg.FileName, FileMode.Open);
                     BinaryFormatter binFormatter = new BinaryFormatter();
+                    binFormatter.Binder = new ProjectFileBinder();
 
                     int voltage = (int)binFormatter.Deserialize(stream);
                     int power = (int)binFormatter.Deserialize(stream);
@@ -846,6 +855,30 @@ namespace ServoSelection
                     this.NewProject();
                     MessageBox.Show(Language.GetString("OPEN_FILE_FAILE"), "Error");
                 }
+                finally
+                {
+                    if (stream != null) { stream.Close(); }
+                }
+            }
+        }
+
+        /// <summary>
+        /// A project file holds only these types; any other type in a file from elsewhere fails
+        /// the open before an object of it is made.
+        /// </summary>
+        sealed class ProjectFileBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            static readonly Type[] allowed = { typeof(int), typeof(selectionitem), typeof(otherselection),
+                typeof(List<otherselection>), typeof(otherselection[]) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (Array.IndexOf(allowed, type) < 0)
+                {
+                    throw new System.Runtime.Serialization.SerializationException(typeName);
+                }
+                return type;
             }
         }
 
@@ -867,6 +900,8 @@ namespace ServoSelection
                     Language.GetString("TIPS_STR"), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     SaveFileProc(false);
+                    // 未能保存时不退出
+                    e.Cancel = Global.hasModify;
                     return;
                 }
             }

@@ -50,21 +50,22 @@ namespace ServoSelection
             textBoxVoltage.Text = m_curItem.voltage;
             
             textBoxIn.Text = m_curItem.builtin;
-            // An empty string is shown as "--", and the same rule applies to each field below.
-            if (m_curItem.builtin == "") textBoxIn.Text = "--";
+            // An empty or absent value is shown as "--", and the same rule applies to each field
+            // below.
+            if (string.IsNullOrEmpty(m_curItem.builtin)) textBoxIn.Text = "--";
 
             textBoxMin.Text = m_curItem.min;
-            if (m_curItem.min == "") textBoxMin.Text = "--";
+            if (string.IsNullOrEmpty(m_curItem.min)) textBoxMin.Text = "--";
 
             textBoxMax.Text = m_curItem.max;
-            if (m_curItem.max == "") textBoxMax.Text = "--";
+            if (string.IsNullOrEmpty(m_curItem.max)) textBoxMax.Text = "--";
 
             textBoxPower.Text = m_curItem.power;
-            if (m_curItem.power == "") textBoxPower.Text = "--";
+            if (string.IsNullOrEmpty(m_curItem.power)) textBoxPower.Text = "--";
             else if (m_curItem.power == "1") textBoxPower.Text = Language.GetString("RESISTOR_POWER");
 
             textBoxExternal.Text = m_curItem.external;
-            if (m_curItem.external == "") textBoxExternal.Text = "--";
+            if (string.IsNullOrEmpty(m_curItem.external)) textBoxExternal.Text = "--";
 
 
         }

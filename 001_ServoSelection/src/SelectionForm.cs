@@ -217,6 +217,7 @@ namespace ServoSelection
                     {
                         // The entry is removed from the shared list first, and the grid is then
                         // rebuilt from that list so that row indexes match list indexes again.
+                        Global.hasModify = true;
                         Global.ResultList.RemoveAt(i);
                         UpdateGridView();
                     }
@@ -654,8 +655,12 @@ namespace ServoSelection
                 }
                 // Merges the total-price column over every item row of this configuration, from
                 // the first row after the header down to the last row written, so one total cell
-                // can cover the whole configuration.
-                sheet.AddMergedRegion(new CellRangeAddress(priceMergePosStart, rowNum - 1, 6, 6));
+                // can cover the whole configuration. With one item row or none there is nothing to
+                // merge.
+                if (rowNum - 1 > priceMergePosStart)
+                {
+                    sheet.AddMergedRegion(new CellRangeAddress(priceMergePosStart, rowNum - 1, 6, 6));
+                }
                 // A blank row with height 400, in 1/20 point units (20 pt), separates this table
                 // from the next.
                 sheet.CreateRow(rowNum).Height = 400;
@@ -910,7 +915,10 @@ namespace ServoSelection
                 }
                 // Merges the total-price column over all combined rows, in the same way as for
                 // each configuration.
-                sheet.AddMergedRegion(new CellRangeAddress(priceMergePosStart, rowNum - 1, 6, 6));
+                if (rowNum - 1 > priceMergePosStart)
+                {
+                    sheet.AddMergedRegion(new CellRangeAddress(priceMergePosStart, rowNum - 1, 6, 6));
+                }
                 sheet.CreateRow(rowNum).Height = 400;
                 rowNum++;
                 #endregion
