@@ -51,13 +51,14 @@ class Handler(BaseHTTPRequestHandler):
         self.answer(200, body, "application/json")
 
     def store_upload(self, kind, body):
-        # UploadFile sends one part: its header, the file, then "\r\n--boundary\r\n".
+        # UploadFile sends one part: its header, the file, then the close delimiter
+        # "\r\n--boundary--\r\n"; a body without it is not a whole upload.
         match = re.search(r"boundary=(\S+)", kind)
         head_end = body.find(b"\r\n\r\n")
         name = re.search(rb'filename="([^"]+)"', body[:head_end]) if head_end > 0 else None
         if not match or not name:
             return False
-        end = body.rfind(b"\r\n--" + match.group(1).encode())
+        end = body.rfind(b"\r\n--" + match.group(1).encode() + b"--")
         local = self.file_path(os.path.basename(name.group(1).decode("utf-8")))
         if end < head_end or not local:
             return False

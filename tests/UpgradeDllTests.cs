@@ -4,6 +4,11 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using UpgradeDll;
 using Xunit;
 
@@ -66,7 +71,31 @@ namespace ServoSelection.Tests
                     Assert.Null(HttpsRequest.DownloadFile(stub.Url + "/missing.bin"));
                     Assert.Null(HttpsRequest.DownloadImage(stub.Url + "/missing.png"));
                 }
+                // A chunked answer has no length; an answer cut short of its length is no file.
+                Assert.Equal("hello", Encoding.ASCII.GetString(HttpsRequest.DownloadFile(Answer("Transfer-Encoding: chunked\r\n\r\n5\r\nhello\r\n0\r\n\r\n"), false)));
+                Task<byte[]> cut = Task.Run(() => HttpsRequest.DownloadFile(Answer("Content-Length: 100\r\n\r\n0123456789"), false));
+                Assert.True(cut.Wait(20000));
+                Assert.Null(cut.Result);
             });
+        }
+
+        /// <summary>A loopback server that answers one request with status 200 and the given rest, then closes.</summary>
+        static string Answer(string rest)
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            new Thread(() =>
+            {
+                using (TcpClient client = server.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\n" + rest);
+                    stream.Write(answer, 0, answer.Length);
+                }
+                server.Stop();
+            }) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/f";
         }
 
         [Fact]

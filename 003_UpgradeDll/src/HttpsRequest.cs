@@ -128,7 +128,7 @@ namespace UpgradeDll
                     using (BinaryReader uploadFileReader = new BinaryReader(uploadFileStreams))
                     {
                         String BOUNDARY = "----------" + DateTime.Now.Ticks.ToString("x");
-                        byte[] splitBoundary = Encoding.ASCII.GetBytes("\r\n--" + BOUNDARY + "\r\n");
+                        byte[] splitBoundary = Encoding.ASCII.GetBytes("\r\n--" + BOUNDARY + "--\r\n");
                         StringBuilder postHeader = new StringBuilder();
                         postHeader.Append("--");
                         postHeader.Append(BOUNDARY);
@@ -234,7 +234,17 @@ namespace UpgradeDll
                 using (StreamReader httpStreamReader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
                     Stream hs = response.GetResponseStream();
-                    byte[] aBufs = new byte[response.ContentLength];
+                    long nContentLength = response.ContentLength;
+                    if (nContentLength < 0)
+                    {
+                        // 分块传输时没有长度：先读完整个回复
+                        MemoryStream ms = new MemoryStream();
+                        hs.CopyTo(ms);
+                        ms.Position = 0;
+                        hs = ms;
+                        nContentLength = ms.Length;
+                    }
+                    byte[] aBufs = new byte[nContentLength];
                     int nAllLens = aBufs.Length;
                     ProgressInfo progress = new ProgressInfo();
                     DateTime begTime = DateTime.Now;
@@ -247,6 +257,11 @@ namespace UpgradeDll
                             nLens = 1024 * 1024 * 2;
                         }
                         nLens = hs.Read(aBufs, nStart, nLens);
+                        if (nLens == 0)
+                        {
+                            // 连接在收齐声明的长度前关闭
+                            throw new EndOfStreamException();
+                        }
                         nStart += nLens;
                         nLens = nAllLens - nStart;
 

@@ -24,7 +24,8 @@ namespace UpgradeDll
                     String strValue = strLine.Substring(nPos + 1).Trim();
                     if (!string.IsNullOrEmpty(strKey))
                     {
-                        m_map.Add(strKey, strValue);
+                        // 同名的键（如在两节中）取最后一个
+                        m_map[strKey] = strValue;
                     }
                 }
             }
