@@ -1521,19 +1521,18 @@ namespace ServoSelection
                             selectIndex = 0;
                         }
                         curItem.encodername = aArray[selectIndex];
-                        // 换成列表中的编码器电缆后，再与电力电缆保持一致
-                        if (curItem.powername != "" && PowerMaterial.Text != "")
-                        {
-                            LoadEncoderPara();
-                            PowerLen_Change(GetLen(PowerLen.Text));
-                            PowerMaterial_Change(PowerMaterial.Text.Substring(0, 1));
-                        }
                     }
                 }
             }
             // Always reloaded, because the encoder lists are filtered by driver type and the
             // encoder code may have changed above.
             LoadEncoderPara();
+            // 换成列表中的编码器电缆后，再与电力电缆保持一致
+            if (bChange && selectIndex >= 0 && curItem.powername != "" && PowerMaterial.Text != "")
+            {
+                PowerLen_Change(GetLen(PowerLen.Text));
+                PowerMaterial_Change(PowerMaterial.Text.Substring(0, 1));
+            }
             LoadOtherCable(strInvLeft, bChange, strInvType);
         }
 
