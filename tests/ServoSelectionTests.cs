@@ -347,7 +347,7 @@ namespace ServoSelection.Tests
                 {
                     string upgrade = Path.Combine(Servo.Base, "Upgrade");
                     Directory.CreateDirectory(upgrade);
-                    foreach (string f in Directory.GetFiles(Repo.File("001_ServoSelection/bin/Debug/Upgrade")))
+                    foreach (string f in Directory.GetFiles(Repo.File("ServoSelection/bin/Debug/Upgrade")))
                         File.Copy(f, Path.Combine(upgrade, Path.GetFileName(f)), true);
                     try
                     {

@@ -226,7 +226,7 @@ namespace ServoSelection.Tests
                 File.WriteAllText(Config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><config><parameter language=\"" + language + "\" currency=\"" + currency +
                     "\" selection=\"" + selection + "\" server=\"" + server + "\" /></config>");
             }
-            File.Copy(Repo.File("001_ServoSelection/motorcondition.scfg"), System.IO.Path.Combine(Base, "motorcondition.scfg"), true);
+            File.Copy(Repo.File("ServoSelection/motorcondition.scfg"), System.IO.Path.Combine(Base, "motorcondition.scfg"), true);
             Global.ResultList.Clear();
             Global.hasModify = false;
             Form = new MainForm();

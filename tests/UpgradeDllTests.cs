@@ -162,7 +162,7 @@ namespace ServoSelection.Tests
         {
             using (StubServer stub = new StubServer())
             {
-                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Repo.File("003_UpgradeDll/example/bin/Debug/UpgradeDllExample.exe") + "\" " + stub.Url)
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Repo.File("UpgradeDll/example/bin/Debug/UpgradeDllExample.exe") + "\" " + stub.Url)
                 { UseShellExecute = false, RedirectStandardOutput = true };
                 using (Process example = Process.Start(start))
                 {

@@ -33,7 +33,7 @@ namespace ServoSelection.Tests
 
         public static string CopyOfServoSelection()
         {
-            string source = Repo.File("001_ServoSelection/bin/Debug");
+            string source = Repo.File("ServoSelection/bin/Debug");
             string target = Temp.Dir("app");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
