@@ -58,10 +58,10 @@ namespace UpgradeDll
                     dataStream.Close();
                 }
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                using (StreamReader _readerRef = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
-                    strReturn = _readerRef.ReadToEnd();
-                    _readerRef.Close();
+                    strReturn = reader.ReadToEnd();
+                    reader.Close();
                 } 
             }
             catch (Exception ee)
@@ -96,10 +96,10 @@ namespace UpgradeDll
                     }
                 }
                 HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                using (StreamReader _readerRef = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {
-                    strReturn = _readerRef.ReadToEnd();
-                    _readerRef.Close();
+                    strReturn = reader.ReadToEnd();
+                    reader.Close();
                 }
             }
             catch (Exception ee)
@@ -154,22 +154,22 @@ namespace UpgradeDll
                         req.ContentLength = nLens + fileHeaderBytes.Length + splitBoundary.Length;
                         ProgressInfo progress = new ProgressInfo();
                         int READ_SIZE = 1024 * 1024 * 2;
-                        byte[] bufer = new byte[READ_SIZE];
+                        byte[] buffer = new byte[READ_SIZE];
                         long downLens = 0;
                         DateTime begTime = DateTime.Now;
-                        int nSize = uploadFileReader.Read(bufer, 0, READ_SIZE);
+                        int nSize = uploadFileReader.Read(buffer, 0, READ_SIZE);
                         Stream dataStream = req.GetRequestStream();
                         dataStream.Write(fileHeaderBytes, 0, fileHeaderBytes.Length);
                         while (nSize > 0)
                         {
-                            dataStream.Write(bufer, 0, nSize);
+                            dataStream.Write(buffer, 0, nSize);
                             downLens += nSize;
 
                             progress.Value = (int)(1.0 * progress.Max * downLens / nLens);
                             progress.strScale = ((downLens * 100 / nLens)).ToString() + "%";
 
-                            TimeSpan and = (DateTime.Now - begTime);
-                            double dSecs = and.TotalSeconds;
+                            TimeSpan span = DateTime.Now - begTime;
+                            double dSecs = span.TotalSeconds;
                             progress.strTime = dSecs.ToString("F2");
                             if (dSecs > 0.001)
                             {
@@ -179,7 +179,7 @@ namespace UpgradeDll
                             //进度
                             progress.strSize = (downLens / 1048576.0).ToString("F2") + "M/" + (nLens / 1048576.0).ToString("F2") + "M";
                             fileProgress.UpdateProgress(progress);
-                            nSize = uploadFileReader.Read(bufer, 0, READ_SIZE);
+                            nSize = uploadFileReader.Read(buffer, 0, READ_SIZE);
                         }
                         dataStream.Write(splitBoundary, 0, splitBoundary.Length);
                         dataStream.Close();
@@ -197,7 +197,7 @@ namespace UpgradeDll
                         JsonData ret = JsonToObject(strJson);
                         if (ret != null)
                         {
-                            int nVal = (int)Convert.ToInt32(ret["result"].ToString());
+                            int nVal = Convert.ToInt32(ret["result"].ToString());
                             if (nVal > 0)
                             {
                                 bIsOk = true;
@@ -270,8 +270,8 @@ namespace UpgradeDll
                             progress.Value = (int)(1.0 * progress.Max * nStart / nAllLens);
                             progress.strScale = ((int)(nStart * 100.0 / nAllLens)).ToString() + "%";
 
-                            TimeSpan and = (DateTime.Now - begTime);
-                            double dSecs = and.TotalSeconds;
+                            TimeSpan span = DateTime.Now - begTime;
+                            double dSecs = span.TotalSeconds;
                             progress.strTime = dSecs.ToString("F2");
                             if (dSecs > 0.001)
                             {

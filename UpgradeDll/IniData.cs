@@ -87,13 +87,13 @@ namespace UpgradeDll
         /**
 	 * 获取数据
 	 */
-        public String GetString(String strKey, String strDefult)
+        public String GetString(String strKey, String strDefault)
         {
             if (m_map.ContainsKey(strKey))
             {
                 return m_map[strKey];
             }
-            return strDefult;
+            return strDefault;
         }
         public String GetString(String strKey)
         {

@@ -42,9 +42,9 @@ namespace UpgradeDll
                     nStart = 3;
                     nLens -= 3;
                 }
-                String strJosn = Encoding.UTF8.GetString(aBufs, nStart, nLens);
+                String strJson = Encoding.UTF8.GetString(aBufs, nStart, nLens);
 
-                List<UpgradeInfo> lists = JsonMapper.ToObject<List<UpgradeInfo>>(strJosn);
+                List<UpgradeInfo> lists = JsonMapper.ToObject<List<UpgradeInfo>>(strJson);
                 foreach (UpgradeInfo info in lists)
                 {
                     if (info.name == strName)

@@ -16,7 +16,7 @@ namespace UpgradeSoft
         private string m_strCurPath = "";
         private string m_strParentPath = "";
 
-        private UpgradeInfo m_nUpgradeInfo = null;
+        private UpgradeInfo m_upgradeInfo = null;
         private string m_strDownloadErr = "";
         private string m_strZipErr = "";
         private string m_strSuccess = "";
@@ -75,13 +75,13 @@ namespace UpgradeSoft
 
         private void UpdateDesc()
         {
-            if (m_nUpgradeInfo == null)
+            if (m_upgradeInfo == null)
             {
                 return;
             }
 
             string strInfo = "";
-            foreach (NameData nData in m_nUpgradeInfo.listDesc)
+            foreach (NameData nData in m_upgradeInfo.listDesc)
             {
                 if (strInfo != "")
                 {
@@ -126,14 +126,14 @@ namespace UpgradeSoft
                 return;
             }
 
-            m_nUpgradeInfo = UpgradeFun.GetLastVersion(m_strServerUrl, m_strExeName);
-            if (m_nUpgradeInfo == null)
+            m_upgradeInfo = UpgradeFun.GetLastVersion(m_strServerUrl, m_strExeName);
+            if (m_upgradeInfo == null)
             {
                 tbLast.Text = "--";
                 btnUpdate.Enabled = false;
                 return;
             }
-            tbLast.Text = m_nUpgradeInfo.version.Trim();
+            tbLast.Text = m_upgradeInfo.version.Trim();
 
             if (tbLast.Text == tbCurrent.Text)
             {
@@ -152,9 +152,9 @@ namespace UpgradeSoft
             {
                 strAllUrl = strAllUrl.Substring(0, index);
             }
-            strAllUrl = strAllUrl + "/" + m_nUpgradeInfo.filename;
+            strAllUrl = strAllUrl + "/" + m_upgradeInfo.filename;
 
-            string strFullSavedFile = m_strCurPath + m_nUpgradeInfo.filename;
+            string strFullSavedFile = m_strCurPath + m_upgradeInfo.filename;
             //下载文件
             if (!UpgradeFun.DownloadFile(strAllUrl, strFullSavedFile, true))
             {
