@@ -168,7 +168,7 @@ namespace ServoSelection
                 detailList.Rows[row].Cells[4].Value = curItem.breaknote;
             }
 
-            // Other cables carry only an id. The display name comes from Global.GetOthenCableName,
+            // Other cables carry only an id. The display name comes from Global.GetOtherCableName,
             // and the model shown is the name stored on the entry.
             for (int i = 0; i < curItem.otherlist.Count; i++)
             {
@@ -177,7 +177,7 @@ namespace ServoSelection
                 {
                     row = detailList.Rows.Add();
                     detailList.Rows[row].Cells[0].Value = row + 1;
-                    detailList.Rows[row].Cells[1].Value = Global.GetOthenCableName(other.id);
+                    detailList.Rows[row].Cells[1].Value = Global.GetOtherCableName(other.id);
                     detailList.Rows[row].Cells[2].Value = other.name;
                     detailList.Rows[row].Cells[3].Value = other.num;
                     detailList.Rows[row].Cells[4].Value = other.note;

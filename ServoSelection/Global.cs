@@ -34,12 +34,12 @@ namespace ServoSelection
         public static List<resistoritem> ResistorList = new List<resistoritem>();
         
         //所属公司
-        public static int g_nCompanyType = 0;
+        public static int g_nCompanyType = (int)INIT_COMPANY.ZALTENIX;
         //----------------------------------------------------------------
 
 
         #region 当前语言下屏幕显示使用的电缆名字
-        public static string GetOthenCableName(int id)
+        public static string GetOtherCableName(int id)
         {
             // Searches the lists in a fixed order: CANopen, MechatTwo, EtherCAT, MechatThree,
             // ResistanceList, Profinet and then MotorOption. The first id match wins, so an id
@@ -159,7 +159,7 @@ namespace ServoSelection
         public class othercable
         {
             /// <summary>
-            /// The id is the only key GetOthenCableName matches on, so it should be unique across
+            /// The id is the only key GetOtherCableName matches on, so it should be unique across
             /// all seven othercable lists.
             /// </summary>
             public int id;

@@ -991,7 +991,7 @@ namespace ServoSelection
                 BreakName.Enabled = false;
                 BreakNum.Enabled = false;
                 BreakNum.Text = "0";
-                BreakNumeric.Value = (decimal)0;
+                BreakNumeric.Value = 0;
                 BreakNumeric.Enabled = false;
                 BreakLen.Items.Clear();
                 BreakLen.Enabled = false;
@@ -1071,7 +1071,7 @@ namespace ServoSelection
                 EncoderName.Enabled = false;
                 EncoderNum.Enabled = false;
                 EncoderNum.Text = "0";
-                EncoderNumeric.Value = (decimal)0;
+                EncoderNumeric.Value = 0;
                 EncoderNumeric.Enabled = false;
                 EncoderLen.Items.Clear();
                 EncoderLen.Enabled = false;
@@ -1203,7 +1203,7 @@ namespace ServoSelection
                 PowerName.Enabled = false;
                 PowerNum.Enabled = false;
                 PowerNum.Text = "0";
-                PowerNumeric.Value = (decimal)0;
+                PowerNumeric.Value = 0;
                 PowerNumeric.Enabled = false;
                 PowerLen.Items.Clear();
                 PowerLen.Enabled = false;
@@ -1584,9 +1584,9 @@ namespace ServoSelection
             {
                 OtherCable = Global.MechatThreeCable;
             }
-            else if (Global.g_nCompanyType != 1 && type == "N" || 
-                Global.g_nCompanyType == 1 && type == "P" ||
-                Global.g_nCompanyType == 3 && type == "PN")
+            else if (Global.g_nCompanyType != (int)INIT_COMPANY.RENNETIA && type == "N" || 
+                Global.g_nCompanyType == (int)INIT_COMPANY.RENNETIA && type == "P" ||
+                Global.g_nCompanyType == (int)INIT_COMPANY.HONEYWELL && type == "PN")
             {
                 OtherCable = Global.ProfinetCable;
             }
@@ -1607,7 +1607,7 @@ namespace ServoSelection
             // battery code D. EncoderBattery_SelectedIndexChanged reloads this list when that code
             // changes.
             bool bShow = false;
-            if (Global.g_nCompanyType == 0)
+            if (Global.g_nCompanyType == (int)INIT_COMPANY.ZALTENIX)
             {
                 if (invName == "SD910" || invName == "SD930" || invName == "SD950")
                 {
@@ -1620,7 +1620,7 @@ namespace ServoSelection
                 }
             }
             if (type == "S" || type == "C" || type == "M" || type == "CAN" || bShow ||
-                (Global.g_nCompanyType == 0 && invName=="SD810") || (Global.g_nCompanyType == 3 && invName == "HD810"))
+                (Global.g_nCompanyType == (int)INIT_COMPANY.ZALTENIX && invName=="SD810") || (Global.g_nCompanyType == (int)INIT_COMPANY.HONEYWELL && invName == "HD810"))
             {
                 for (int i = 0; i < Global.ResistanceList.Count; i++)
                 {
@@ -1647,7 +1647,7 @@ namespace ServoSelection
             {
                 int row = OtherCableList.Rows.Add();
                 OtherCableList.Rows[row].Cells[0].Value = i + 1;
-                OtherCableList.Rows[row].Cells[1].Value = Global.GetOthenCableName(curItem.otherlist[i].id);
+                OtherCableList.Rows[row].Cells[1].Value = Global.GetOtherCableName(curItem.otherlist[i].id);
                 OtherCableList.Rows[row].Cells[2].Value = curItem.otherlist[i].name;
                 OtherCableList.Rows[row].Cells[3].Value = curItem.otherlist[i].num;
                 OtherCableList.Rows[row].Cells[4].Value = curItem.otherlist[i].note;
@@ -1688,13 +1688,13 @@ namespace ServoSelection
             // skipped, and the first match wins.
             if (init == 0 && m_strMotorOption!="")
             {
-                string[] m_aArray;
-                m_aArray = m_strMotorOption.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0; i < m_aArray.Length; i++)
+                string[] aArray;
+                aArray = m_strMotorOption.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < aArray.Length; i++)
                 {
                     for (int j = 0; j < Global.MotorOption.Count; j++)
                     {
-                        if (Global.MotorOption[j].number == m_aArray[i])
+                        if (Global.MotorOption[j].number == aArray[i])
                         {
                             otherselection data = new otherselection();
                             data.id = Global.MotorOption[j].id;
@@ -1737,7 +1737,7 @@ namespace ServoSelection
         /// </summary>
         private void NumKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if ((int)e.KeyChar != 8) 
+            if (e.KeyChar != 8) 
             {//如果不是退格键
                 if (e.KeyChar < 48 || e.KeyChar > 57)
                 {
@@ -2073,7 +2073,7 @@ namespace ServoSelection
                     curItem.encodername = newName;
                     EncoderName.Text = newName;
                     // SD910T带编码器看门狗
-                    if (Global.g_nCompanyType == 0)
+                    if (Global.g_nCompanyType == (int)INIT_COMPANY.ZALTENIX)
                     {
                         string strInv = GetType(0, 0, curItem.invname);
                         if (strInv == "SD910" || strInv == "SD930" || strInv == "SD950")
@@ -2216,12 +2216,12 @@ namespace ServoSelection
             int col = e.ColumnIndex;
             if (col == 3)
             {
-                string valueS = Convert.ToString(OtherCableList.Rows[row].Cells[col].Value);
-                if (valueS == null || valueS == "")
+                string strValue = Convert.ToString(OtherCableList.Rows[row].Cells[col].Value);
+                if (strValue == null || strValue == "")
                 {
-                    valueS = "0";
+                    strValue = "0";
                 }
-                int value = ReadNum(valueS, curItem.otherlist[row].num);
+                int value = ReadNum(strValue, curItem.otherlist[row].num);
                 if (value > maxNum)
                 {
                     value = maxNum;
@@ -2231,8 +2231,8 @@ namespace ServoSelection
             }
             else if (col == 4)
             {
-                string valueS = Convert.ToString(OtherCableList.Rows[row].Cells[col].Value);
-                curItem.otherlist[row].note = valueS;
+                string strValue = Convert.ToString(OtherCableList.Rows[row].Cells[col].Value);
+                curItem.otherlist[row].note = strValue;
             }
         }
 
@@ -2300,16 +2300,16 @@ namespace ServoSelection
         /// </summary>
         private void ResistorButton_Click(object sender, EventArgs e)
         {
-            bool c100 = false;
+            bool isSD100 = false;
             string strInvType = GetType(0, 0, curItem.invname);
             if (strInvType == "SD100")
             {
-                c100 = true;
+                isSD100 = true;
             }
             int selectIndex = -1;
             for (int i = 0; i < Global.ResistorList.Count; i++)
             {
-                if (c100)
+                if (isSD100)
                 {
                     if (m_strPower == Global.ResistorList[i].model)
                     {
@@ -2331,7 +2331,7 @@ namespace ServoSelection
                 MessageBox.Show(Language.GetString("RESISTANCE_ERR"));
                 return;
             }
-            if (c100)
+            if (isSD100)
             {
                 ResistorForm resistorForm = new ResistorForm();
                 resistorForm.SetData(curItem.invname, Global.ResistorList[selectIndex]);
@@ -2369,7 +2369,7 @@ namespace ServoSelection
                     return strResult;
                 }
                 // 型号格式：000#-000#A-000B/000A/000B/F000A/000B/A000-00000G6
-                if (Global.g_nCompanyType == 0 || Global.g_nCompanyType == 2)
+                if (Global.g_nCompanyType == (int)INIT_COMPANY.ZALTENIX || Global.g_nCompanyType == (int)INIT_COMPANY.JALVONOR)
                 {
                     if (nType == 0)
                     {
@@ -2548,7 +2548,7 @@ namespace ServoSelection
                     }
                 }
                 // 按'-'分段取值或替换
-                else if (Global.g_nCompanyType == 1)
+                else if (Global.g_nCompanyType == (int)INIT_COMPANY.RENNETIA)
                 {
                     // This layout is purely positional by '-' segment, with a minimum segment
                     // count per part. Codes with fewer segments read and write nothing, and write
@@ -2623,7 +2623,7 @@ namespace ServoSelection
                     }
                 }
                 // HC100-SP-0010IE-R-DP, HD200-SP-0900IE-R-PN
-                else if (Global.g_nCompanyType == 3)
+                else if (Global.g_nCompanyType == (int)INIT_COMPANY.HONEYWELL)
                 {
                     if (nType == 0)
                     {

@@ -41,7 +41,7 @@ namespace ServoSelection
             else if (Global.g_nCompanyType == (int)INIT_COMPANY.HONEYWELL) { this.Icon = Properties.Resources.Programmer_HW; }
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
 
@@ -286,9 +286,8 @@ namespace ServoSelection
             MotorResultGrid.Columns[Index].Width = 75;
             MotorResultGrid.Columns[Index].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            Image image1 = Properties.Resources.drawing;
             DataGridViewImageColumn icol1 = new DataGridViewImageColumn();
-            icol1.Image = image1;
+            icol1.Image = Properties.Resources.drawing;
             icol1.Name = "drawing";
             icol1.HeaderText = Language.GetString("VIEW_DRAWING");
             Index = MotorResultGrid.Columns.Add(icol1);
@@ -296,9 +295,8 @@ namespace ServoSelection
             MotorResultGrid.Columns[Index].SortMode = DataGridViewColumnSortMode.NotSortable;
             MotorResultGrid.Columns[Index].DefaultCellStyle.SelectionBackColor = Color.White;
 
-            Image image2 = Properties.Resources.download;
             DataGridViewImageColumn icol2 = new DataGridViewImageColumn();
-            icol2.Image = image2;
+            icol2.Image = Properties.Resources.download;
             icol2.Name = "download";
             icol2.HeaderText = Language.GetString("DOWNLOAD");
             Index = MotorResultGrid.Columns.Add(icol2);
@@ -306,9 +304,8 @@ namespace ServoSelection
             MotorResultGrid.Columns[Index].SortMode = DataGridViewColumnSortMode.NotSortable;
             MotorResultGrid.Columns[Index].DefaultCellStyle.SelectionBackColor = Color.White;
 
-            Image image3 = Properties.Resources.setting;
             DataGridViewImageColumn icol3 = new DataGridViewImageColumn();
-            icol3.Image = image3;
+            icol3.Image = Properties.Resources.setting;
             icol3.Name = "inverter";
             icol3.HeaderText = Language.GetString("DRIVE_SELECTION");
             Index = MotorResultGrid.Columns.Add(icol3);
@@ -526,8 +523,7 @@ namespace ServoSelection
 
         private string GetMotorName(string motor, string type)
         {
-            string downloadFile = motor;
-            string[] strArray = downloadFile.Split(new Char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] strArray = motor.Split(new Char[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
             string text = strArray[0] + "-" + strArray[1] + "-" + strArray[2] + "-" + strArray[3].Substring(1) + type;
             return text;
         }
@@ -1263,31 +1259,31 @@ namespace ServoSelection
             List<motorpara> ResultList = new List<motorpara>();
             for (int i = 0; i < Global.MotorList.Count; ++i)
             {
-                motoritem mTtem = Global.MotorList[i];
-                string searchStr = mTtem.name.ToUpper();
+                motoritem mItem = Global.MotorList[i];
+                string searchStr = mItem.name.ToUpper();
                 if (searchStr.IndexOf(modelText) != -1)
                 {
                     motorpara obj = new motorpara();
-                    obj.id = mTtem.id;
-                    obj.name = mTtem.name;
-                    obj.voltage = this.getItemName(mTtem.voltage, VoltageList);
-                    obj.power = this.getItemName(mTtem.power, PowerList);
-                    obj.flange = this.getItemName(mTtem.flange, FlangeList);
-                    obj.ratedtorque = this.getItemName(mTtem.ratedtorque, RatedTorqueList);
-                    obj.maxtorque = this.getItemName(mTtem.maxtorque, MaxTorqueList);
-                    obj.ratedspeed = this.getItemName(mTtem.ratedspeed, RatedSpeedList);
-                    obj.maxspeed = this.getItemName(mTtem.maxspeed, MaxSpeedList);
-                    obj.current = mTtem.current;
-                    obj.maxcurrent = mTtem.maxcurrent;
-                    obj.rotaryinertia = mTtem.rotaryinertia;
-                    obj.inertia = this.getItemName(mTtem.inertia, InertiaList);
-                    obj.encoder = this.getItemName(mTtem.encoder, EncoderList);
-                    obj.nbrake = this.getItemName(mTtem.brake, BrakeList);
-                    obj.shaft = this.getItemName(mTtem.shaft, ShaftList);
-                    obj.shaftspecs = mTtem.shaftspecs;
-                    obj.type = this.getItemName(mTtem.type, TypeList);
-                    obj.number = mTtem.number;
-                    obj.option = mTtem.option;
+                    obj.id = mItem.id;
+                    obj.name = mItem.name;
+                    obj.voltage = this.getItemName(mItem.voltage, VoltageList);
+                    obj.power = this.getItemName(mItem.power, PowerList);
+                    obj.flange = this.getItemName(mItem.flange, FlangeList);
+                    obj.ratedtorque = this.getItemName(mItem.ratedtorque, RatedTorqueList);
+                    obj.maxtorque = this.getItemName(mItem.maxtorque, MaxTorqueList);
+                    obj.ratedspeed = this.getItemName(mItem.ratedspeed, RatedSpeedList);
+                    obj.maxspeed = this.getItemName(mItem.maxspeed, MaxSpeedList);
+                    obj.current = mItem.current;
+                    obj.maxcurrent = mItem.maxcurrent;
+                    obj.rotaryinertia = mItem.rotaryinertia;
+                    obj.inertia = this.getItemName(mItem.inertia, InertiaList);
+                    obj.encoder = this.getItemName(mItem.encoder, EncoderList);
+                    obj.nbrake = this.getItemName(mItem.brake, BrakeList);
+                    obj.shaft = this.getItemName(mItem.shaft, ShaftList);
+                    obj.shaftspecs = mItem.shaftspecs;
+                    obj.type = this.getItemName(mItem.type, TypeList);
+                    obj.number = mItem.number;
+                    obj.option = mItem.option;
                     ResultList.Add(obj);
                 }
             }
@@ -1385,10 +1381,10 @@ namespace ServoSelection
             fileName = Path.Combine(fileName, "Upgrade", "UpgradeSoft.exe");
             if (File.Exists(fileName) == false) { return; }
 
-            UpgradeInfo updata = UpgradeFun.GetLastVersion(Language.serverUrl, "ServoSelection");
-            if (updata == null) { return; }
+            UpgradeInfo upgradeInfo = UpgradeFun.GetLastVersion(Language.serverUrl, "ServoSelection");
+            if (upgradeInfo == null) { return; }
 
-            if (updata.version == "1.2.8") { return; }
+            if (upgradeInfo.version == "1.2.8") { return; }
 
             if (MessageBox.Show(Language.GetString("NEWVERSION"), Language.GetString("TIPS_STR"),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Information) != DialogResult.Yes) { return; }

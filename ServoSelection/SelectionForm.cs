@@ -75,9 +75,8 @@ namespace ServoSelection
             resultList.Columns[index].Width = 45;
             resultList.Columns[index].SortMode = DataGridViewColumnSortMode.NotSortable;
             // 详细
-            System.Drawing.Image view = Properties.Resources.view;
             DataGridViewImageColumn detailColumn = new DataGridViewImageColumn();
-            detailColumn.Image = view;
+            detailColumn.Image = Properties.Resources.view;
             detailColumn.Name = "info";
             detailColumn.HeaderText = Language.GetString("DETAIL_STR");
             index = resultList.Columns.Add(detailColumn);
@@ -87,9 +86,8 @@ namespace ServoSelection
             // when it is clicked.
             resultList.Columns[index].DefaultCellStyle.SelectionBackColor = System.Drawing.Color.White;
             // 修改
-            System.Drawing.Image modify = Properties.Resources.modify;
             DataGridViewImageColumn modifyColumn = new DataGridViewImageColumn();
-            modifyColumn.Image = modify;
+            modifyColumn.Image = Properties.Resources.modify;
             modifyColumn.Name = "modify";
             modifyColumn.HeaderText = Language.GetString("MODIFY_STR");
             index = resultList.Columns.Add(modifyColumn);
@@ -97,9 +95,8 @@ namespace ServoSelection
             resultList.Columns[index].SortMode = DataGridViewColumnSortMode.NotSortable;
             resultList.Columns[index].DefaultCellStyle.SelectionBackColor = System.Drawing.Color.White;
             // 删除
-            System.Drawing.Image delete = Properties.Resources.delete;
             DataGridViewImageColumn deleteColumn = new DataGridViewImageColumn();
-            deleteColumn.Image = delete;
+            deleteColumn.Image = Properties.Resources.delete;
             deleteColumn.Name = "delete";
             deleteColumn.HeaderText = Language.GetString("DELETE_STR");
             index = resultList.Columns.Add(deleteColumn);
@@ -199,14 +196,14 @@ namespace ServoSelection
                     //获取选中的方案
                     selectionitem x = Global.ResultList[i];
 
-                    InterverForm selltionForm = new InterverForm(false);
-                    selltionForm.SetData(x);
-                    selltionForm.ShowDialog();
-                    if (selltionForm.DialogResult == DialogResult.OK)
+                    InterverForm inverterForm = new InterverForm(false);
+                    inverterForm.SetData(x);
+                    inverterForm.ShowDialog();
+                    if (inverterForm.DialogResult == DialogResult.OK)
                     {
                         // The edited item replaces the entry only when the dialog returns OK; on
                         // cancel the list and grid stay as they were.
-                        Global.ResultList[i] = selltionForm.curItem;
+                        Global.ResultList[i] = inverterForm.curItem;
                         UpdateGridView();
                     }
 
@@ -226,7 +223,7 @@ namespace ServoSelection
         }
 
         //导出方案为excel格式
-        private void Exprort(string fileName)
+        private void Export(string fileName)
         {
             HSSFWorkbook workbook = new HSSFWorkbook();
             DocumentSummaryInformation dsi = PropertySetFactory.CreateDocumentSummaryInformation();
@@ -265,9 +262,9 @@ namespace ServoSelection
                 nameCellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
                 nameCellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
                 IFont nameCellFont = workbook.CreateFont();
-                nameCellFont.Boldweight = (short)700;
+                nameCellFont.Boldweight = 700;
                 nameCellFont.FontName = "宋体";
-                nameCellFont.FontHeightInPoints = (short)16;
+                nameCellFont.FontHeightInPoints = 16;
                 nameCellStyle.SetFont(nameCellFont);
                 IRow nameRow = sheet.CreateRow(rowNum);
                 ICell nameCell0 = nameRow.CreateCell(0);
@@ -299,7 +296,7 @@ namespace ServoSelection
                 stringCellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
                 IFont stringCellFont = workbook.CreateFont();
                 stringCellFont.FontName = "宋体";
-                stringCellFont.FontHeightInPoints = (short)16;
+                stringCellFont.FontHeightInPoints = 16;
                 stringCellStyle.SetFont(stringCellFont);
                 IRow infoRow = sheet.CreateRow(rowNum);
                 ICell infoCell0 = infoRow.CreateCell(0);
@@ -608,9 +605,9 @@ namespace ServoSelection
                         infoCell5.CellStyle = stringCellStyle;
                         infoCell6 = infoRow.CreateCell(6);
                         infoCell6.CellStyle = stringCellStyle;
-                        // Extras take their category title from Global.GetOthenCableName by id,
+                        // Extras take their category title from Global.GetOtherCableName by id,
                         // unlike the fixed parts, which use language keys.
-                        curtitle = Global.GetOthenCableName(item.id);
+                        curtitle = Global.GetOtherCableName(item.id);
                         infoCell0.SetCellValue(curtitle);
                         infoCell1.SetCellValue(item.name);
                         infoCell2.SetCellValue(item.num);
@@ -681,9 +678,9 @@ namespace ServoSelection
                 nameCellStyle.BorderRight = NPOI.SS.UserModel.BorderStyle.Thin;
                 nameCellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
                 IFont nameCellFont = workbook.CreateFont();
-                nameCellFont.Boldweight = (short)700;
+                nameCellFont.Boldweight = 700;
                 nameCellFont.FontName = "宋体";
-                nameCellFont.FontHeightInPoints = (short)16;
+                nameCellFont.FontHeightInPoints = 16;
                 nameCellStyle.SetFont(nameCellFont);
                 IRow nameRow = sheet.CreateRow(rowNum);
                 ICell nameCell0 = nameRow.CreateCell(0);
@@ -713,7 +710,7 @@ namespace ServoSelection
                 stringCellStyle.BorderTop = NPOI.SS.UserModel.BorderStyle.Thin;
                 IFont stringCellFont = workbook.CreateFont();
                 stringCellFont.FontName = "宋体";
-                stringCellFont.FontHeightInPoints = (short)16;
+                stringCellFont.FontHeightInPoints = 16;
                 stringCellStyle.SetFont(stringCellFont);
                 IRow infoRow = sheet.CreateRow(rowNum);
                 ICell infoCell0 = infoRow.CreateCell(0);
@@ -954,7 +951,7 @@ namespace ServoSelection
 
         private void exportResult_Click(object sender, EventArgs e)
         {
-            // Exporting an empty list is refused before the save dialog opens, so Exprort is only
+            // Exporting an empty list is refused before the save dialog opens, so Export is only
             // reached with at least one configuration.
             if (Global.ResultList.Count == 0)
             {
@@ -962,7 +959,7 @@ namespace ServoSelection
                 return;
             }
             SaveFileDialog saveFileDialog = new SaveFileDialog();
-            // The filter allows only .xls, matching the HSSF (Excel 97-2003) workbook that Exprort
+            // The filter allows only .xls, matching the HSSF (Excel 97-2003) workbook that Export
             // writes.
             saveFileDialog.Filter = "Excel files (*.xls)|*.xls";
             saveFileDialog.FilterIndex = 0;
@@ -971,7 +968,7 @@ namespace ServoSelection
             saveFileDialog.Title = Language.GetString("EXPORT_RESULT");
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                Exprort(saveFileDialog.FileName);
+                Export(saveFileDialog.FileName);
             }
         }
     }
